@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Keeps scheduled notification ids in PlayerPrefs as JSON so they survive restarts.
+/// </summary>
+public class AndroidLocalNotificationsImp : ILocalNotificationsImp {
+
+    private const string _idsKey = "local_notifications_ids";
+
+    private List<int> _ids;
+
+    public void Init()
+    {
+        _ids = new List<int>();
+        LoadIds();
+    }
+
+    #region Ids
+    private void LoadIds()
+    {
+        string json = PlayerPrefs.GetString(_idsKey, string.Empty);
+        // On first run the stored string is empty, so _ids stays the empty list created in Init.
+        JsonUtility.FromJsonOverwrite(json, _ids);
+    }
+
+    private void SaveIds()
+    {
+        string json = JsonUtility.ToJson(_ids);
+        PlayerPrefs.SetString(_idsKey, json);
+        PlayerPrefs.Save();
+    }
+    #endregion
+
+    /// <summary>
+    /// Clears and persists the stored ids together, so a restart does not reload stale ones.
+    /// </summary>
+    public void CancelAllNotifications()
+    {
+        _ids.Clear();
+        SaveIds();
+    }
+
+    public void ScheduleNotification(string title, string message, DateTime dateTime)
+    {
+    }
+}
