@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using Unity.Notifications.Android;
 
 /// <summary>
 /// Keeps scheduled notification ids in PlayerPrefs as JSON so they survive restarts.
@@ -8,6 +9,7 @@ using System;
 public class AndroidLocalNotificationsImp : ILocalNotificationsImp {
 
     private const string _idsKey = "local_notifications_ids";
+    private const string _channelId = "default";
 
     private List<int> _ids;
 
@@ -38,11 +40,15 @@ public class AndroidLocalNotificationsImp : ILocalNotificationsImp {
     /// </summary>
     public void CancelAllNotifications()
     {
+        foreach (var id in _ids)
+            AndroidNotificationCenter.CancelNotification(id);
         _ids.Clear();
         SaveIds();
     }
 
     public void ScheduleNotification(string title, string message, DateTime dateTime)
     {
+        _ids.Add(AndroidNotificationCenter.SendNotification(new AndroidNotification(title, message, dateTime), _channelId));
+        SaveIds();
     }
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Lorrorio.GMF.Flow;
-using Lorrorio.GMF.UI;
 
 [RequireComponent(typeof(UIState))]
 public abstract class BaseUI : MonoBehaviour

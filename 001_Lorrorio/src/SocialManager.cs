@@ -35,7 +35,7 @@ public class SocialManager : IndestructibleSingletonBehaviour<SocialManager>
     {
         if (IsAvailable)
         {
-            _imp.CompleteAchievement(androidId);
+            _imp.CompleteAchievement(PlatformId(iosId, androidId));
         }
     }
 
@@ -51,7 +51,7 @@ public class SocialManager : IndestructibleSingletonBehaviour<SocialManager>
     {
         if(IsAvailable)
         {
-            _imp.SubmitScore(androidId, score, meta);
+            _imp.SubmitScore(PlatformId(iosId, androidId), score, meta);
         }
     }
     
@@ -67,7 +67,17 @@ public class SocialManager : IndestructibleSingletonBehaviour<SocialManager>
     {
         if (IsAvailable)
         {
-            _imp.FetchTopScoresData(androidId, friendsOnly, timeScope, onSuccess, onFail);
+            _imp.FetchTopScoresData(PlatformId(iosId, androidId), friendsOnly, timeScope, onSuccess, onFail);
         }
+    }
+
+    // Game Center knows the iOS id; every other platform takes the Android one.
+    private static string PlatformId(string iosId, string androidId)
+    {
+#if UNITY_IOS
+        return iosId;
+#else
+        return androidId;
+#endif
     }
 }

@@ -1,0 +1,9 @@
+namespace Lorrorio.Core
+{
+    /// <summary>
+    /// Handed out by ITaskEnumeratorFactory.
+    /// </summary>
+    public class TaskEnumerator
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace DRAVETIA.Core
+{
+	/// <summary>
+	/// Handed out by ITaskEnumeratorFactory.
+	/// </summary>
+	public class TaskEnumerator
+	{
+	}
+}

@@ -1,0 +1,5 @@
+// Stands in for Unity IAP's product types.
+namespace UnityEngine.Purchasing
+{
+    public enum ProductType { Consumable, NonConsumable, Subscription }
+}
