@@ -26,7 +26,7 @@ namespace Unity.Notifications.Android
         public static int SendNotification(AndroidNotification notification, string channelId)
         {
             int id = ++_lastId;
-            Debug.Log(string.Format("[Notifications] scheduled {0} on {1} at {2:u}: {3} - {4}", id, channelId, notification.FireTime, notification.Title, notification.Text));
+            Debug.Log(string.Format("[Notifications] scheduled {0} on {1} at {2:s}: {3} - {4}", id, channelId, notification.FireTime, notification.Title, notification.Text));
             return id;
         }
 
