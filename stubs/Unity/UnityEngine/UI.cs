@@ -58,7 +58,7 @@ namespace UnityEngine.UI
                 var child = transform.GetChild(i) as RectTransform;
                 if (child == null || !child.gameObject.activeSelf) continue;
                 var position = child.anchoredPosition;
-                position[axis] = axis == 0 ? offset : -offset;
+                position[axis] = axis == 0 ? offset : 0f - offset;
                 child.anchoredPosition = position;
                 if (along) offset += child.sizeDelta[axis];
             }
