@@ -18,8 +18,6 @@ namespace UnityEngine
             get { return index == 0 ? x : y; }
             set { if (index == 0) x = value; else y = value; }
         }
-
-        public override string ToString() { return string.Format("({0}, {1})", x, y); }
     }
 
     [Serializable]
@@ -33,8 +31,6 @@ namespace UnityEngine
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-
-        public override string ToString() { return string.Format("({0}, {1}, {2})", x, y, z); }
     }
 
     public struct Rect

@@ -32,11 +32,9 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             _request = Client.GetByteArrayAsync(url);
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return _request.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
 

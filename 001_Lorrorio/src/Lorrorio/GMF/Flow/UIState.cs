@@ -7,7 +7,6 @@ namespace Lorrorio.GMF.Flow
     /// Shown or hidden state of a screen. Show raises OnWillShow then OnShown, Hide raises OnWillHide
     /// then OnHidden; with DisabledWhenHidden the object is disabled while hidden.
     /// </summary>
-    [DisallowMultipleComponent]
     public class UIState : MonoBehaviour
     {
         public enum ActionOnStart

@@ -5,7 +5,6 @@ namespace Lorrorio.GMF.Flow
     /// <summary>
     /// Asset naming one UI state; UIStates point at it to say which state they are.
     /// </summary>
-    [CreateAssetMenu(order = 1001, menuName = "Flow/UIStateReference")]
     public sealed class UIStateReference : ScriptableObject
     {
     }
