@@ -263,6 +263,8 @@ namespace Game.Tests
             Assert.Equal(LeaderboardSortType.UNKNOWN, result.CurrentLeaderboard.SortType);
             Assert.Equal(12, result.CurrentUser.TotalScore);
             Assert.Equal(3, result.CurrentUser.Position);
+            var update = new LeaderboardScoreUpdate().FromJson("{\"ts\":\"2027-01-31T23:45:01Z\"}");
+            Assert.Equal((DateTimeKind.Utc, new DateTime(2027, 1, 31, 23, 45, 1)), (update.TimeStamp.Kind, update.TimeStamp));
             Assert.Null(new PromoCollection().FromJson("[1]").PromoList);
         }
 

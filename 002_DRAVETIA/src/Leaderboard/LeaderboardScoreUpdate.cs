@@ -39,7 +39,7 @@ namespace DRAVETIA.Leaderboard
                 Score           = dictionary.GetValueOrDefault<long>(KEY_SCORE);
                 // ParseExact throws when the ts key is missing or does not match the format, e.g.
                 // "2020-01-02T03:04:05Z" parses.
-                TimeStamp       = DateTime.ParseExact(dictionary.GetValueOrDefault<string>(KEY_TIMESTAMP), DATETIME_FORMAT, CultureInfo.InvariantCulture);
+                TimeStamp       = DateTime.ParseExact(dictionary.GetValueOrDefault<string>(KEY_TIMESTAMP), DATETIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal);
                 CurrentUser     = new LeaderboardUser().FromDictionary(dictionary.GetValueOrDefault<Dictionary<string, object>>(KEY_USER));
             }
             return this;
