@@ -13,6 +13,13 @@ public class AndroidLocalNotificationsImp : ILocalNotificationsImp {
 
     private List<int> _ids;
 
+    // JsonUtility reads and writes objects only, so the ids are kept inside one.
+    [Serializable]
+    private class StoredIds
+    {
+        public List<int> ids;
+    }
+
     public void Init()
     {
         _ids = new List<int>();
@@ -24,12 +31,14 @@ public class AndroidLocalNotificationsImp : ILocalNotificationsImp {
     {
         string json = PlayerPrefs.GetString(_idsKey, string.Empty);
         // On first run the stored string is empty, so _ids stays the empty list created in Init.
-        JsonUtility.FromJsonOverwrite(json, _ids);
+        var stored = new StoredIds { ids = _ids };
+        JsonUtility.FromJsonOverwrite(json, stored);
+        _ids = stored.ids;
     }
 
     private void SaveIds()
     {
-        string json = JsonUtility.ToJson(_ids);
+        string json = JsonUtility.ToJson(new StoredIds { ids = _ids });
         PlayerPrefs.SetString(_idsKey, json);
         PlayerPrefs.Save();
     }

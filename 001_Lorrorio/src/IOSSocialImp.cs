@@ -37,6 +37,7 @@ public class IOSSocialImp : ISocialImp
 
     public void ShowAchievements()
     {
+        Social.ShowAchievementsUI();
         Social.LoadAchievements(achievements =>
         {
             if (achievements.Length > 0)
@@ -71,14 +72,22 @@ public class IOSSocialImp : ISocialImp
     {
         try
         {
-            // The callbacks are kept in fields, so a second fetch started before the first answers
-            // replaces them and both results reach the newest callbacks.
             _scoresOnSuccess = onSuccess;
             _scoresOnFail = onFail;
             
+            var leaderboard = Social.CreateLeaderboard();
+            leaderboard.id = id;
+            leaderboard.userScope = friendsOnly ? UserScope.FriendsOnly : UserScope.Global;
+            leaderboard.timeScope = GetTimeScope(timeScope);
+            
             // An empty score array goes to the failure callback, not to success as an empty list.
-            Social.LoadScores(id, scores =>
+            leaderboard.LoadScores(success =>
             {
+                // The callbacks are set again here, so each answer reaches the fetch that asked
+                // for it even when another fetch started in between.
+                _scoresOnSuccess = onSuccess;
+                _scoresOnFail = onFail;
+                var scores = leaderboard.scores;
                 if (scores.Length > 0)
                 {
                     OnScoresLoaded(scores);

@@ -20,7 +20,10 @@ public class SocialManager : IndestructibleSingletonBehaviour<SocialManager>
         
         base.OnSingletonAwake();
         
-        _imp.Init();
+        if (_imp != null)
+        {
+            _imp.Init();
+        }
     }
 
     public void Init()

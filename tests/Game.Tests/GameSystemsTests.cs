@@ -13,7 +13,7 @@ namespace Game.Tests
     {
         private static int[] KeptIds()
         {
-            return JsonConvert.DeserializeObject<int[]>(PlayerPrefs.GetString("local_notifications_ids", "[]"));
+            return JsonConvert.DeserializeAnonymousType(PlayerPrefs.GetString("local_notifications_ids", "{\"ids\":[]}"), new { ids = new int[0] }).ids;
         }
 
         private List<string> Notifications(string what)
@@ -162,10 +162,12 @@ namespace Game.Tests
             social.SubmitScore("ios.best", "android.best", 300, 0);
             social.SubmitScore("ios.best", "android.best", 900, 0);
             List<ScoreData> scores = null;
-            social.FetchTopScoresData("ios.best", "android.elsewhere", false, ScoreData.TimeScope.weekly, s => scores = s, () => { });
+            social.FetchTopScoresData("ios.best", "android.elsewhere", true, ScoreData.TimeScope.weekly, s => scores = s, () => { });
             social.ShowLeaderboards();
 
             Assert.Contains(Logs, l => l.Contains("\tios.first_win 100 True"));
+            Assert.Contains("Log: [Game Center] achievements shown", Logs);
+            Assert.Contains("Log: [Game Center] 2 scores of ios.best (Week, FriendsOnly)", Logs);
             Assert.Equal(new[] { ("G:local", 1, 900L, "900"), ("G:local", 2, 300L, "300") }, scores.Select(s => (s.Alias, s.Rank, s.Value, s.FormattedValue)));
             Assert.Contains("Log: [Game Center] leaderboards shown", Logs);
         }

@@ -35,8 +35,7 @@ namespace Lorrorio.GMF.Flow
         RegisterSetValueFromDelegate<Text, float>(SetAsString);
         RegisterSetValueFromDelegate<Text, double>(SetAsString);
         RegisterGetValueFromProperty<RawImage, Texture>("texture");
-        // This casts the texture to Texture2D. Any other Texture subclass on the RawImage makes
-        // the cast throw.
+        // Any other Texture subclass on the RawImage reads as a null Texture2D.
         RegisterGetValueFromDelegate<RawImage, Texture2D>(GetTexture2DFromRawImage);
         RegisterSetValueFromProperty<RawImage, Texture>("texture");
         RegisterSetValueFromProperty<RawImage, Texture2D>("texture");
@@ -424,7 +423,7 @@ namespace Lorrorio.GMF.Flow
     
     static Texture2D GetTexture2DFromRawImage(RawImage ri)
     {
-      return (Texture2D)ri.texture;
+      return ri.texture as Texture2D;
     }
   }
 }
