@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -114,11 +115,12 @@ namespace Game.Tests
             Assert.NotNull(init);
             Assert.True(init.Value.Enforcement);
             Assert.Equal(new DateTime(2026, 11, 15, 0, 0, 0, DateTimeKind.Utc), init.Value.UpdatedPolicy.ToUniversalTime());
+            var partial = new InitEntity().FromJson("{\"enforcement\":true}");
+            Assert.Equal((true, default(DateTime)), (partial.Enforcement, partial.LastUpdate));
         }
 
         [Theory]
         [InlineData(null, true, "Error: [DRAVETIA] Server return an error code: 404")]
-        [InlineData("{\"enforcement\":true}", true, "Error: [DRAVETIA] String '' was not recognized as a valid DateTime.")]
         [InlineData("[1,2]", true, null)]
         [InlineData(null, false, "Error: [DRAVETIA] Server return an error code: 1000")]
         public void FailedStartUpIsLoggedAndRaisesNothing(string initFile, bool serverUp, string expectedError)
@@ -147,6 +149,7 @@ namespace Game.Tests
             var promo = PromoManager.Instance.GetPromoById("winter");
             Assert.Equal("https://example.com/w", promo.Link);
             Assert.Equal((64, 32), (promo.Texture.width, promo.Texture.height));
+            Assert.Same(promo.Texture, PromoManager.Instance.GetPromoByTrigger("main_menu").Texture);
             Assert.Null(PromoManager.Instance.GetPromoById("summer"));
             Assert.Contains("GET /promos ?game_key=key%201", _console.ToString());
         }
@@ -171,6 +174,21 @@ namespace Game.Tests
             {
                 imageHost.Stop();
             }
+        }
+
+        [Fact]
+        public void FailedImageDownloadIsNotKeptAndTheNextLoadFetchesIt()
+        {
+            int imagePort = FreePort();
+            CytaTo.Instance.ServerUrl = Serve(FreePort(), ("promos.json", PromosJson("http://127.0.0.1:" + imagePort + "/w.png")));
+
+            PromoManager.Instance.Init();
+            Assert.False(UnityHost.RunUntil(() => PromoManager.Instance.GetPromoByTrigger("main_menu") != null, 1f));
+            Assert.Empty(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "promos")));
+
+            Serve(imagePort, ("w.png", Png(8, 8)));
+            PromoManager.Instance.LoadPromos();
+            Assert.True(UnityHost.RunUntil(() => PromoManager.Instance.GetPromoByTrigger("main_menu") != null));
         }
 
         [Fact]
@@ -265,6 +283,17 @@ namespace Game.Tests
             Assert.Equal(3, result.CurrentUser.Position);
             var update = new LeaderboardScoreUpdate().FromJson("{\"ts\":\"2027-01-31T23:45:01Z\"}");
             Assert.Equal((DateTimeKind.Utc, new DateTime(2027, 1, 31, 23, 45, 1)), (update.TimeStamp.Kind, update.TimeStamp));
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            try
+            {
+                Assert.Equal("2027-01-31T23:45:01Z", update.ToDictionary()["ts"]);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Contains("\"user_list\":[]", result.ToJson());
             Assert.Null(new PromoCollection().FromJson("[1]").PromoList);
         }
 

@@ -34,9 +34,9 @@ namespace DRAVETIA.Init
             {
                 Enforcement = dictionary.GetValueOrDefault<bool>(KEY_ENFORCEMENT, false),
                 HasErrors   = dictionary.GetValueOrDefault<bool>(KEY_HAS_ERRORS, false),
-                LastUpdate  = DateTime.Parse(dictionary.GetValueOrDefault<string>(KEY_LASTUPDATE, "")),
-                UpdatedPolicy   = DateTime.Parse(dictionary.GetValueOrDefault<string>(KEY_UPDATED_POLICY, "")),
-                UpdatedTerms    = DateTime.Parse(dictionary.GetValueOrDefault<string>(KEY_UPDATED_TERMS, ""))
+                LastUpdate  = dictionary.GetValueOrDefault<DateTime>(KEY_LASTUPDATE),
+                UpdatedPolicy   = dictionary.GetValueOrDefault<DateTime>(KEY_UPDATED_POLICY),
+                UpdatedTerms    = dictionary.GetValueOrDefault<DateTime>(KEY_UPDATED_TERMS)
             };
         }
 

@@ -101,13 +101,15 @@ namespace DRAVETIA.Leaderboard
             dictionary.Add(KEY_CURRENT_USER, CurrentUser != null ? CurrentUser.ToDictionary() : null);
 
 
-            // UserList is not null-checked here, unlike UserTop, so this loop needs FromDictionary
-            // to have seen a user list.
+            // When UserList was never set, an empty list is written for the user list key.
             var userList = new List<IDictionary<string, object>>();
 
-            foreach (var user in UserList)
+            if (UserList != null)
             {
-                userList.Add(user.ToDictionary());
+                foreach (var user in UserList)
+                {
+                    userList.Add(user.ToDictionary());
+                }
             }
             dictionary.Add(KEY_USER_LIST, userList);
 

@@ -53,7 +53,7 @@ namespace DRAVETIA.Leaderboard
             dictionary.Add(KEY_SCORE, Score);
             // CurrentUser must be set before serializing or this line throws.
             dictionary.Add(KEY_USER, CurrentUser.ToDictionary());
-            dictionary.Add(KEY_TIMESTAMP, TimeStamp.ToString(DATETIME_FORMAT));
+            dictionary.Add(KEY_TIMESTAMP, TimeStamp.ToString(DATETIME_FORMAT, CultureInfo.InvariantCulture));
 
             return dictionary;
         }

@@ -62,8 +62,7 @@ namespace DRAVETIA.Promo
                 // Case-insensitive match; a null trigger argument or entry throws here rather than
                 // returning null.
                 var promo = _promoCollection.PromoList.Find(x => x.Trigger.ToLowerInvariant() == trigger.ToLowerInvariant());
-                // Reads the file on every lookup, so each call builds a new Texture2D even for the
-                // same promo.
+                // Reads the file on every lookup into the promo's one Texture2D.
                 LoadTexture(promo);
                 // An offer whose image is not yet on disk is withheld, so callers should retry
                 // later.
@@ -140,9 +139,12 @@ namespace DRAVETIA.Promo
         // Downloads the promo texture's from url.
         IEnumerator DownloadRemoteTextureCR(PromoEntity promo)
         {
-            WWW www = new WWW(promo.AssetUrl);
-            yield return www;
-            promo.TextureDownloaded = SaveTexture(promo, www.bytes);
+            using (WWW www = new WWW(promo.AssetUrl))
+            {
+                yield return www;
+                // A failed download saves nothing, so the next load tries it again.
+                promo.TextureDownloaded = string.IsNullOrEmpty(www.error) && SaveTexture(promo, www.bytes);
+            }
         }
 
         // Saves the file based on the promo instance.
@@ -176,7 +178,8 @@ namespace DRAVETIA.Promo
                 {
                     // The 2x2 size is a placeholder; LoadImage resizes the texture to the image's
                     // real dimensions.
-                    promo.Texture = new Texture2D(2, 2);
+                    if (promo.Texture == null)
+                        promo.Texture = new Texture2D(2, 2);
                     promo.Texture.LoadImage(File.ReadAllBytes(filename));
                     return true;
                 }

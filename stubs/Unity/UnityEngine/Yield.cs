@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -25,15 +26,19 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !_predicate(); } }
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient Client = new HttpClient();
+        private readonly CancellationTokenSource _cancel = new CancellationTokenSource();
         private readonly Task<byte[]> _request;
 
         public WWW(string url)
         {
-            _request = Client.GetByteArrayAsync(url);
+            _request = Client.GetByteArrayAsync(url, _cancel.Token);
         }
+
+        // Stops a request still under way.
+        public void Dispose() { _cancel.Cancel(); }
 
         public bool isDone { get { return _request.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
