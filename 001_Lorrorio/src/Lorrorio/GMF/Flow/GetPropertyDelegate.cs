@@ -15,7 +15,7 @@ namespace Lorrorio.GMF.Flow
         
         public TValue Get(TInstance instance)
         {
-            return Get_Value(instance);
+            return GetValue(instance);
         }
         
         #endregion

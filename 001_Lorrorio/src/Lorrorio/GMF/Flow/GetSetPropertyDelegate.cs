@@ -20,12 +20,12 @@ namespace Lorrorio.GMF.Flow
         /// </summary>
         public TValue Get(TInstance instance)
         {
-            return Get_Value(instance);
+            return GetValue(instance);
         }
         
         public void Set(TInstance instance, TValue value)
         {
-            Set_Value(instance, value);
+            SetValue(instance, value);
         }
         
         #endregion

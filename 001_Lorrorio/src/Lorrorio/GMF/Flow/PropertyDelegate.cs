@@ -28,12 +28,12 @@ namespace Lorrorio.GMF.Flow
             _setter = (Action<TInstance, TValue>)Delegate.CreateDelegate(typeof(Action<TInstance, TValue>), GetProperty(propertyName).GetSetMethod());
         }
 
-        protected TValue Get_Value(TInstance instance)
+        protected TValue GetValue(TInstance instance)
         {
             return _getter(instance);
         }
 
-        protected void Set_Value(TInstance instance, TValue value)
+        protected void SetValue(TInstance instance, TValue value)
         {
             _setter(instance, value);
         }

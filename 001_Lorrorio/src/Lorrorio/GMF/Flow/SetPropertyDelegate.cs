@@ -14,7 +14,7 @@ namespace Lorrorio.GMF.Flow
         
         public void Set(TInstance instance, TValue value)
         {
-            Set_Value(instance, value);
+            SetValue(instance, value);
         }
         
         #endregion
