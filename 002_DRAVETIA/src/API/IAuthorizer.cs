@@ -8,6 +8,6 @@ namespace DRAVETIA.API
 	public interface IAuthorizer
 	{
 		string BuildToken(string url, string body);
-		bool Verify(string url, string Body, string token);
+		bool Verify(string url, string body, string token);
 	}
 }

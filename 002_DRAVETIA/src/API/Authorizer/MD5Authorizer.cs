@@ -18,9 +18,9 @@ namespace DRAVETIA.API.Authorizer
 			}
 		}
 
-		public bool Verify(string url, string Body, string token)
+		public bool Verify(string url, string body, string token)
 		{
-			return BuildToken(url, Body) == token;
+			return BuildToken(url, body) == token;
 		}
 	}
 }
