@@ -9,7 +9,7 @@ namespace DRAVETIA.Init
     public static class InitAPI
     {
         private static readonly IAuthorizer authorizer           = new MD5Authorizer();
-        private static readonly APIResponse<string, string> defaultErrorResponse = APIResponse<string, string>.CreateError(0, "Unknown error");
+        private static readonly APIResponse<string, string> defaultErrorResponse = APIResponse<string, string>.CreateError((long)InitApiStatusCode.Unknown, "Unknown error");
         private const string   INIT_SERVICE_PATH       = "init";
 
         public delegate void APIResponseCallback<T>(APIResponse<T, string> response = null);
@@ -58,14 +58,11 @@ namespace DRAVETIA.Init
                 case (long)InitApiStatusCode.Ok:
                     // Success and non-200 results are both passed on one frame later.
                     yield return null;
-                    APIResponse<string, string> callbackResponse =
-                        APIResponse<string, string>.CreateSuccess(apiResponse.Code, apiResponse.Data);
-                    callback(callbackResponse);
+                    callback(APIResponse<string, string>.CreateSuccess(apiResponse.Code, apiResponse.Data));
                     break;
                 default: 
                     yield return null;
-                    callbackResponse = APIResponse<string, string>.CreateError(apiResponse.Code, apiResponse.Error);
-                    callback(callbackResponse);
+                    callback(APIResponse<string, string>.CreateError(apiResponse.Code, apiResponse.Error));
                     break;
             }
         }

@@ -34,8 +34,7 @@ namespace DRAVETIA.Init
                         var dictionary = Json.Deserialize(response.Data) as Dictionary<string, object>;
                         if (dictionary != null)
                         {
-                            var model = new InitEntity();
-                            SDKEvents.TriggerOnInit(model.FromJson(response.Data));
+                            SDKEvents.TriggerOnInit(new InitEntity().FromJson(response.Data));
                         }
                     }
                     catch (Exception ex)

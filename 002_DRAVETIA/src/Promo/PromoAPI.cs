@@ -10,7 +10,7 @@ namespace DRAVETIA.Promo
     internal static class PromoAPI
     {
         private static readonly IAuthorizer authorizer           = new MD5Authorizer();
-        private static readonly APIResponse<string, string> defaultErrorResponse = APIResponse<string, string>.CreateError(0, "Unknown error");
+        private static readonly APIResponse<string, string> defaultErrorResponse = APIResponse<string, string>.CreateError((long)PromoApiStatusCode.Unknown, "Unknown error");
         private const string PROMO_SERVICE_PATH = "promos";
 
         public delegate void APIResponseCallback<T>(APIResponse<T, string> response = null);
@@ -58,14 +58,11 @@ namespace DRAVETIA.Promo
                 case (long)PromoApiStatusCode.Ok:
                     // The callback is deferred by one frame after the task finishes.
                     yield return null;
-                    APIResponse<string, string> callbackResponse =
-                        APIResponse<string, string>.CreateSuccess(apiResponse.Code, apiResponse.Data);
-                    callback(callbackResponse);
+                    callback(APIResponse<string, string>.CreateSuccess(apiResponse.Code, apiResponse.Data));
                     break;
                 default:
                     yield return null;
-                    callbackResponse = APIResponse<string, string>.CreateError(apiResponse.Code, apiResponse.Error);
-                    callback(callbackResponse);
+                    callback(APIResponse<string, string>.CreateError(apiResponse.Code, apiResponse.Error));
                     break;
             }
         }

@@ -103,7 +103,7 @@ namespace DRAVETIA.Promo
                         var json = Json.Deserialize(apiResponse.Data) as Dictionary<string, object>;
                         if (json != null)
                         {
-                            _promoCollection = (new PromoCollection()).FromJson(apiResponse.Data);
+                            _promoCollection = new PromoCollection().FromJson(apiResponse.Data);
                             // Starts one download per promo; lookups succeed for each as its own
                             // file appears.
                             _promoCollection.PromoList.ForEach(x =>

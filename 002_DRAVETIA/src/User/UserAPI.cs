@@ -15,7 +15,7 @@ namespace DRAVETIA.User
         /// The same authorizer instance signs every wallet sync request.
         /// </summary>
         private static readonly IAuthorizer authorizer           = new MD5Authorizer();
-        private static readonly APIResponse<string, string> defaultErrorResponse = APIResponse<string, string>.CreateError(0, "Unknown error");
+        private static readonly APIResponse<string, string> defaultErrorResponse = APIResponse<string, string>.CreateError((long)UserApiStatusCode.Unknown, "Unknown error");
         private const string     USER_WALLET_SYNC_PATH       = "wallet/sync";
 
         public delegate void APIResponseCallback<T>(APIResponse<T, string> response = null);
@@ -64,14 +64,11 @@ namespace DRAVETIA.User
                 case (long)UserApiStatusCode.Ok:
                     // Delivers the callback one frame after the request finished.
                     yield return null;
-                    APIResponse<string, string> callbackResponse =
-                        APIResponse<string, string>.CreateSuccess(apiResponse.Code, apiResponse.Data);
-                    callback(callbackResponse);
+                    callback(APIResponse<string, string>.CreateSuccess(apiResponse.Code, apiResponse.Data));
                     break;
                 default: 
                     yield return null;
-                    callbackResponse = APIResponse<string, string>.CreateError(apiResponse.Code, apiResponse.Error);
-                    callback(callbackResponse);
+                    callback(APIResponse<string, string>.CreateError(apiResponse.Code, apiResponse.Error));
                     break;
             }
         }  
