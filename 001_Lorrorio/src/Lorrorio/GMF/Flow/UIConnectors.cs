@@ -94,7 +94,7 @@ namespace Lorrorio.GMF.Flow
       
       public override void Call(object from, object value)
       {
-        del(((TUIBehaviour)from), (TValue)value);
+        del((TUIBehaviour)from, (TValue)value);
       }
     }
     
@@ -189,7 +189,7 @@ namespace Lorrorio.GMF.Flow
       
       public override void Call(object from, out object value)
       {
-        value = del(((TUIBehaviour)from));
+        value = del((TUIBehaviour)from);
       }
     }
     
@@ -354,7 +354,7 @@ namespace Lorrorio.GMF.Flow
     {
       // Calls SetValue with a string. If no <TUIBehaviour, string> setter is registered, this only
       // logs a warning. A null value throws on ToString().
-      SetValue(uiBehaviour, (value.ToString()));
+      SetValue(uiBehaviour, value.ToString());
     }
 
     // Support for the internal helper methods
@@ -408,7 +408,7 @@ namespace Lorrorio.GMF.Flow
     
     static TypePairKey ConstructKey<TValue>(UIBehaviour behaviour)
     {
-      return new TypePairKey((behaviour).GetType(), typeof(TValue));
+      return new TypePairKey(behaviour.GetType(), typeof(TValue));
     }
     
     /// <summary>
@@ -416,7 +416,7 @@ namespace Lorrorio.GMF.Flow
     /// </summary>
     static TypePairKey ConstructKey<TValue>(UIBehaviour behaviour, TValue value)
     {
-      return new TypePairKey((behaviour).GetType(), value.GetType());
+      return new TypePairKey(behaviour.GetType(), value.GetType());
     }
     
     // Helper methods:
